@@ -535,10 +535,8 @@ namespace DBConverter
 
         void ProcFieldMatchReportHourly()
         {
-            // The old reset date and time both go to UploadDate here, unlike the other report
-            // tables, which use ResetDate and ResetTime.
-            AddFieldMatch("TbReportHourly", "REPORT_HOURLY_DATE", "UploadDate");
-            AddFieldMatch("TbReportHourly", "REPORT_HOURLY_TIME", "UploadDate");
+            AddFieldMatch("TbReportHourly", "REPORT_HOURLY_DATE", "ResetDate");
+            AddFieldMatch("TbReportHourly", "REPORT_HOURLY_TIME", "ResetTime");
             AddFieldMatch("TbReportHourly", "REPORT_HOURLY_SCALE_ID", "ScaleID");
 
             AddFieldMatch("TbReportHourly", "REPORT_HOURLY_HOUR", "HourZone");
