@@ -52,7 +52,8 @@ namespace DBManager
             { Key(KeyDefine.DB_MASTER_DISCOUNT, 11), "delete from TbDiscount" },
             { Key(KeyDefine.DB_MASTER_DEPARTMENT, 1), "select * from TbDepartment" },
             { Key(KeyDefine.DB_MASTER_DEPARTMENT, KeyDefine.QUERY_DELETE_CODE), "delete from TbDepartment where Code = @0" },
-            { Key(KeyDefine.DB_MASTER_DEPARTMENT, 8), "delete from TbDepartment" },
+            // 8 clears every department but the default one, which QUERY_DELETE_CODE clears.
+            { Key(KeyDefine.DB_MASTER_DEPARTMENT, 8), "delete from TbDepartment where Code <> " + KeyDefine.NUM_KEY_DEPT_MIN },
             { Key(KeyDefine.DB_MASTER_GROUP, KeyDefine.QUERY_SELECT_ALL_LIST), "select * from TbGroup" },
             { Key(KeyDefine.DB_MASTER_GROUP, KeyDefine.QUERY_DELETE_ALL), "delete from TbGroup" },
             { Key(KeyDefine.DB_MASTER_TAX, KeyDefine.QUERY_SELECT_ALL_LIST), "select * from TbTax" },

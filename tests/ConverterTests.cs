@@ -10,6 +10,11 @@ using Xunit;
 public class ConverterTests
 {
     static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
+    const string NoTables = "create table EMPTY (A integer);";
+    /// <summary>
+    /// The message boxes that the last Convert closed.
+    /// </summary>
+    static int Messages;
 
     static string MakeDB(string name, string sql)
     {
@@ -48,7 +53,7 @@ public class ConverterTests
     /// converter as the example host does and drives its dialog as a user: fills the two file
     /// fields, presses Convert, reads the rows and closes. A message box is closed and counted.
     /// </summary>
-    static string[] Convert(string mainPath, string reportPath, out int messages, string newSql = "")
+    static string[] Convert(string mainPath, string reportPath, string newSql = "")
     {
         MakeDB("NewDB.db", File.ReadAllText(Path.Combine(Dir, "NewDB.sql")) + newSql);
         CDBConverter converter = new CDBConverter();
@@ -85,7 +90,7 @@ public class ConverterTests
         converter.ShowForm();
         boxTimer.Dispose();
         timer.Dispose();
-        messages = boxes;
+        Messages = boxes;
         return rows;
     }
 
@@ -94,8 +99,7 @@ public class ConverterTests
     {
         string main = MakeDB("main.db", "create table PLU_DATA (ID001 integer, ID002 integer); insert into PLU_DATA values (1, 10);");
         string report = MakeDB("report.db", "create table REPORT_TAX (REPORT_TAX_SCALE integer); insert into REPORT_TAX values (1), (2);");
-        int messages;
-        string[] rows = Convert(main, report, out messages);
+        string[] rows = Convert(main, report);
 
         Assert.Equal(new[] {
             "PLU|1|1|Success", "Discount|0|0|Success", "Department|0|0|Success", "Group|0|0|Success",
@@ -103,7 +107,7 @@ public class ConverterTests
             "User|0|0|Success", "Report scale|0|0|Success", "Report PLU|0|0|Success",
             "Report clerk|0|0|Success", "Report department|0|0|Success", "Report group|0|0|Success",
             "Report hourly|0|0|Success", "Report tax|2|2|Success" }, rows);
-        Assert.Equal(0, messages);
+        Assert.Equal(0, Messages);
         Assert.Equal("1|10", Read("select DeptNo, PluNo from TbPlu"));
     }
 
@@ -123,8 +127,7 @@ public class ConverterTests
             "create table TABLE1_ORIGIN (ORIGIN_CODE integer, ORIGIN_TEXT text); insert into TABLE1_ORIGIN values (1, 'Korea'), (2, 'Spain');" +
             "create table TABLE1_TARE (TARE_CODE integer, TARE_VALUE integer); insert into TABLE1_TARE values (1, 5), (2, 1500);" +
             "create table SHOP_USER (USER_NO integer, USER_NAME text, USER_LEVEL integer); insert into SHOP_USER values (1, 'Kim', 3), (2, 'Lee', 1);");
-        int messages;
-        string[] rows = Convert(main, MakeDB("report.db", "create table EMPTY (A integer);"), out messages);
+        string[] rows = Convert(main, MakeDB("report.db", NoTables));
 
         Assert.All(rows.Take(9), row => Assert.EndsWith("|2|2|Success", row));
         Assert.Equal("1|10|12.5|Apple|0.15;1|11|3|Pear|0.02", Read("select DeptNo, PluNo, UnitPrice, Name1, Tare from TbPlu order by PluNo"));
@@ -151,8 +154,7 @@ public class ConverterTests
             "create table REPORT_HOURLY (REPORT_HOURLY_DATE text, REPORT_HOURLY_TIME text, REPORT_HOURLY_HOUR integer, REPORT_HOURLY_UPLOAD_DATE text);" +
             "insert into REPORT_HOURLY values ('2024-03-15', '08:00', 8, '2024-03-16'), ('2024-03-15', '09:00', 9, '2024-03-16');" +
             "create table REPORT_TAX (REPORT_TAX_SCALE integer, REPORT_TAX_TAX1 integer); insert into REPORT_TAX values (1, 10), (2, 7);");
-        int messages;
-        string[] rows = Convert(MakeDB("main.db", "create table EMPTY (A integer);"), report, out messages);
+        string[] rows = Convert(MakeDB("main.db", NoTables), report);
 
         Assert.All(rows.Skip(9), row => Assert.EndsWith("|2|2|Success", row));
         Assert.Equal("1|500;2|700", Read("select ScaleID, AmountVolume from TbReportScale order by ScaleID"));
@@ -166,14 +168,13 @@ public class ConverterTests
     }
 
     [Fact]
-    public void Job4_ShowsDroppedRowsAndFailedWrites()
+    public void Job4_ShowsDroppedRowsAndFailedWritesAndGoesOn()
     {
         string main = MakeDB("main.db",
             "create table TABLE1_DEPT (DEPT_CODE text); insert into TABLE1_DEPT values ('2'), ('A2');" +
             "create table TABLE1_GROUP (GROUP_CODE integer); insert into TABLE1_GROUP values (1), (1);" +
             "create table TABLE1_TAXRATE (TAXRATE_CODE integer, TAXRATE_RATIO integer); insert into TABLE1_TAXRATE values (1, 1050);");
-        int messages;
-        string[] rows = Convert(main, MakeDB("report.db", "create table EMPTY (A integer);"), out messages);
+        string[] rows = Convert(main, MakeDB("report.db", NoTables));
 
         Assert.Equal("Department|2|1|Success", rows[2]);
         Assert.Equal("Group|2|0|Failed", rows[3]);
@@ -187,16 +188,62 @@ public class ConverterTests
     public void Job5_RefusesEmptyFieldsAndFilesThatDoNotOpen()
     {
         string main = MakeDB("main.db", "create table PLU_DATA (ID001 integer, ID002 integer); insert into PLU_DATA values (1, 10);");
-        string report = MakeDB("report.db", "create table EMPTY (A integer);");
+        string report = MakeDB("report.db", NoTables);
         string missing = Path.Combine(Dir, "missing.db");
         foreach (string[] files in new[] { new[] { main, "" }, new[] { missing, report }, new[] { main, missing } })
         {
-            int messages;
-            string[] rows = Convert(files[0], files[1], out messages, "insert into TbPlu (DeptNo, PluNo) values (9, 99);");
+            string[] rows = Convert(files[0], files[1], "insert into TbPlu (DeptNo, PluNo) values (9, 99);");
 
-            Assert.Equal(1, messages);
+            Assert.Equal(1, Messages);
             Assert.Equal("PLU|0|0|", rows[0]);
             Assert.Equal("9|99", Read("select DeptNo, PluNo from TbPlu"));
         }
+    }
+
+    [Fact]
+    public void DiscountUnknownCodeWeekBitsAndBadDate()
+    {
+        string[] rows = Convert(MakeDB("main.db",
+            "create table DISCOUNT_DATA (DATA_PLU integer, DATA_DCTYPE integer, DATA_STARTYEAR integer, DATA_STARTMONTH integer," +
+            " DATA_STARTDAY integer, DATA_ENDYEAR integer, DATA_ENDMONTH integer, DATA_ENDDAY integer, DATA_WEEK integer);" +
+            "insert into DISCOUNT_DATA values (10, 9999, 24, 3, 15, 24, 3, 16, 130), (11, 7319, 24, 0, 1, 24, 1, 2, 2);"), MakeDB("report.db", NoTables));
+
+        Assert.Equal("Discount|2|1|Success", rows[1]);
+        Assert.Equal("10|0|2024-03-15|2024-03-16|True|False|False|False|False|False|True", Read(
+            "select PluNo, DCType, date(BeginDate), date(EndDate), Sunday, Monday, Tuesday, Wednesday, Thursday, Friday, Saturday from TbDiscount"));
+    }
+
+    [Fact]
+    public void ScalingFollowsPriceAndWeightDecimalsAndNullPriceDropsRow()
+    {
+        string[] rows = Convert(MakeDB("main.db",
+            "create table PLU_DATA (ID001 integer, ID002 integer, ID006 integer, ID023 integer, ID024 integer, ID091 integer, ID100 integer);" +
+            "insert into PLU_DATA values (1, 10, 1, 2000, 1500, 999, 2500), (1, 11, NULL, 0, 0, 0, 0);"), MakeDB("report.db", NoTables));
+
+        Assert.Equal("PLU|2|1|Success", rows[0]);
+        Assert.Equal("10|0.01|20|15|9.99|2.5", Read("select PluNo, UnitPrice, TarePercentLimit, TarePercent, SpecialPrice, FixedWeight from TbPlu"));
+    }
+
+    [Fact]
+    public void FieldMapFillsTwoColumnsFromOneAndSkipsMissingColumns()
+    {
+        string report = MakeDB("report.db", "create table REPORT_SCALE (REPORT_SCALE_SCALE_ID integer, REPORT_SCALE_UPLOAD_DATE text);" +
+            "insert into REPORT_SCALE values (3, '2024-03-16');");
+        string[] rows = Convert(MakeDB("main.db", NoTables), report);
+
+        Assert.Equal("Report scale|1|1|Success", rows[9]);
+        Assert.Equal("3|2024-03-16|2024-03-16||", Read("select ScaleID, UploadDate, UploadTime, ResetDate, AmountVolume from TbReportScale"));
+    }
+
+    [Fact]
+    public void EveryTableIsClearedBeforeItIsReloaded()
+    {
+        string[] tables = { "TbPlu", "TbDiscount", "TbGroup", "TbTax", "TbSaleMsg", "TbOrigin", "TbTare", "TbUser",
+            "TbReportScale", "TbReportPlu", "TbReportClerk", "TbReportDept", "TbReportGroup", "TbReportHourly", "TbReportTax" };
+        string fill = string.Join("", tables.Select(table => "insert into " + table + " default values;"))
+            + "insert into TbDepartment (Code) values (" + AlteVik.KeyDefine.NUM_KEY_DEPT_MIN + "), (99);";
+        Convert(MakeDB("main.db", NoTables), MakeDB("report.db", NoTables), fill);
+
+        Assert.Equal("0", Read("select (select count(*) from TbDepartment)" + string.Join("", tables.Select(table => " + (select count(*) from " + table + ")"))));
     }
 }
