@@ -52,7 +52,7 @@ namespace DBConverter
             this.btnOldDB.Name = "btnOldDB";
             this.btnOldDB.Size = new System.Drawing.Size(36, 23);
             this.btnOldDB.Text = "...";
-            this.btnOldDB.Click += new System.EventHandler(this.btnOldDB_Click);
+            this.btnOldDB.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
             // lblOldReportDB
             // 
@@ -73,7 +73,7 @@ namespace DBConverter
             this.btnOldReportDB.Name = "btnOldReportDB";
             this.btnOldReportDB.Size = new System.Drawing.Size(36, 23);
             this.btnOldReportDB.Text = "...";
-            this.btnOldReportDB.Click += new System.EventHandler(this.btnOldReportDB_Click);
+            this.btnOldReportDB.Click += new System.EventHandler(this.btnBrowse_Click);
             // 
             // lvTable
             // 

@@ -63,19 +63,14 @@ namespace DBConverter
             lvTable.Items[index].SubItems[3].Text = result ? "Success" : "Failed";
         }
 
-        private void btnOldDB_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Each browse button fills the file field beside it.
+        /// </summary>
+        private void btnBrowse_Click(object sender, EventArgs e)
         {
             if (dlgOpenFile.ShowDialog(this) == DialogResult.OK)
             {
-                txtOldDB.Text = dlgOpenFile.FileName;
-            }
-        }
-
-        private void btnOldReportDB_Click(object sender, EventArgs e)
-        {
-            if (dlgOpenFile.ShowDialog(this) == DialogResult.OK)
-            {
-                txtOldReportDB.Text = dlgOpenFile.FileName;
+                (sender == btnOldDB ? txtOldDB : txtOldReportDB).Text = dlgOpenFile.FileName;
             }
         }
 

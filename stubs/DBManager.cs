@@ -88,6 +88,26 @@ namespace DBManager
         }
 
         /// <summary>
+        /// The SQL of a table key and query id, or null where none is given.
+        /// </summary>
+        static string Query(int tableKey, int queryID)
+        {
+            string strQuery;
+            m_dicQuery.TryGetValue(Key(tableKey, queryID), out strQuery);
+            return strQuery;
+        }
+
+        /// <summary>
+        /// An id that OpenDB did not hand out throws here, and the caller returns 0.
+        /// </summary>
+        SqliteConnection Connect(int dbID)
+        {
+            SqliteConnection connection = new SqliteConnection(m_lstConnection[dbID - 1]);
+            connection.Open();
+            return connection;
+        }
+
+        /// <summary>
         /// Fails, as Jet does, on a data source that does not exist or is not a database.
         /// </summary>
         public int OpenDB(byte connectType, byte dbType, DBDefine.ConnectInfo_OLEDB connectInfo, ref int dbID)
@@ -128,22 +148,12 @@ namespace DBManager
         public int SelectCmd(int dbID, int tableKey, int queryID, ArrayList args, ref DataTable table)
         {
             table = new DataTable();
-            string strQuery;
-            if (m_dicQuery.TryGetValue(Key(tableKey, queryID), out strQuery) == false)
-            {
-                return 0;
-            }
-            return Run(dbID, strQuery, args, table);
+            return Run(dbID, Query(tableKey, queryID), args, table);
         }
 
         public int ExcuteCmd(int dbID, int tableKey, int queryID, ArrayList args)
         {
-            string strQuery;
-            if (m_dicQuery.TryGetValue(Key(tableKey, queryID), out strQuery) == false)
-            {
-                return 0;
-            }
-            return Run(dbID, strQuery, args, null);
+            return Run(dbID, Query(tableKey, queryID), args, null);
         }
 
         /// <summary>
@@ -151,11 +161,6 @@ namespace DBManager
         /// </summary>
         public int ExcuteCmd(int dbID, string tableName, DataTable table)
         {
-            if (dbID < 1 || dbID > m_lstConnection.Count)
-            {
-                return 0;
-            }
-
             List<string> lstColumn = new List<string>();
             List<string> lstParameter = new List<string>();
             foreach (DataColumn column in table.Columns)
@@ -168,9 +173,8 @@ namespace DBManager
 
             try
             {
-                using (SqliteConnection connection = new SqliteConnection(m_lstConnection[dbID - 1]))
+                using (SqliteConnection connection = Connect(dbID))
                 {
-                    connection.Open();
                     using (SqliteTransaction transaction = connection.BeginTransaction())
                     {
                         foreach (DataRow row in table.Rows)
@@ -205,16 +209,15 @@ namespace DBManager
         /// </summary>
         int Run(int dbID, string query, ArrayList args, DataTable table)
         {
-            if (dbID < 1 || dbID > m_lstConnection.Count)
+            if (query == null)
             {
                 return 0;
             }
 
             try
             {
-                using (SqliteConnection connection = new SqliteConnection(m_lstConnection[dbID - 1]))
+                using (SqliteConnection connection = Connect(dbID))
                 {
-                    connection.Open();
                     SqliteCommand command = connection.CreateCommand();
                     command.CommandText = query;
                     for (int i = 0; args != null && i < args.Count; i++)
