@@ -1051,8 +1051,9 @@ namespace DBConverter
                 case "SpecialPrice":
                     {
                         // Price and percentage fields are scaled using the application's
-                        // configured price decimal places.
-                        ret = AppFunctions.ConvertPriceValueFromScale(Convert.ToInt32(oldValue), AppInformation.AppPriceDecimal, AppDefines.AppDelimiter.Decimal_Point);
+                        // configured price decimal places. The text has a decimal point, so it is read
+                        // back in the invariant culture, not the current one.
+                        ret = decimal.Parse(AppFunctions.ConvertPriceValueFromScale(Convert.ToInt32(oldValue), AppInformation.AppPriceDecimal, AppDefines.AppDelimiter.Decimal_Point), System.Globalization.CultureInfo.InvariantCulture);
                     }
                     break;
                 case "Tare":
@@ -1061,7 +1062,7 @@ namespace DBConverter
                     {
                         // Weight fields are scaled using the application's configured weight
                         // decimal places.
-                        ret = AppFunctions.ConvertWeightValueFromScale(Convert.ToInt32(oldValue), AppInformation.AppWeightDecimal, AppDefines.AppDelimiter.Decimal_Point);
+                        ret = decimal.Parse(AppFunctions.ConvertWeightValueFromScale(Convert.ToInt32(oldValue), AppInformation.AppWeightDecimal, AppDefines.AppDelimiter.Decimal_Point), System.Globalization.CultureInfo.InvariantCulture);
                     }
                     break;
                 case "Ratio":

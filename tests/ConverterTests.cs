@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -214,14 +215,21 @@ public class ConverterTests
     }
 
     [Fact]
-    public void ScalingFollowsPriceAndWeightDecimalsAndNullPriceDropsRow()
+    public void ScalingFollowsPriceAndWeightDecimalsInAnyCultureAndNullPriceDropsRow()
     {
-        string[] rows = Convert(MakeDB("main.db",
-            "create table PLU_DATA (ID001 integer, ID002 integer, ID006 integer, ID023 integer, ID024 integer, ID091 integer, ID100 integer);" +
-            "insert into PLU_DATA values (1, 10, 1, 2000, 1500, 999, 2500), (1, 11, NULL, 0, 0, 0, 0);"), MakeDB("report.db", NoTables));
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        // A host whose culture has a decimal comma gets the same values.
+        foreach (CultureInfo hostCulture in new[] { culture, new CultureInfo("de-DE") })
+        {
+            CultureInfo.CurrentCulture = hostCulture;
+            string[] rows = Convert(MakeDB("main.db",
+                "create table PLU_DATA (ID001 integer, ID002 integer, ID006 integer, ID023 integer, ID024 integer, ID091 integer, ID100 integer);" +
+                "insert into PLU_DATA values (1, 10, 1, 2000, 1500, 999, 2500), (1, 11, NULL, 0, 0, 0, 0);"), MakeDB("report.db", NoTables));
+            CultureInfo.CurrentCulture = culture;
 
-        Assert.Equal("PLU|2|1|Success", rows[0]);
-        Assert.Equal("10|0.01|20|15|9.99|2.5", Read("select PluNo, UnitPrice, TarePercentLimit, TarePercent, SpecialPrice, FixedWeight from TbPlu"));
+            Assert.Equal("PLU|2|1|Success", rows[0]);
+            Assert.Equal("10|0.01|20|15|9.99|2.5", Read("select PluNo, UnitPrice, TarePercentLimit, TarePercent, SpecialPrice, FixedWeight from TbPlu"));
+        }
     }
 
     [Fact]
