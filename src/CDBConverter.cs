@@ -803,7 +803,7 @@ namespace DBConverter
 
                     }
                     m_tableNew.Rows.Add(newRow);
-                    m_dlgDBConverter.IncreseSuccessCount(m_curWorkTableIndex);
+                    m_dlgDBConverter.IncreaseSuccessCount(m_curWorkTableIndex);
                 }
                 catch (Exception)
                 {
@@ -1209,7 +1209,7 @@ namespace DBConverter
                         // The old discount code is translated into the new discount type number
                         // through mapDiscTypeInfo. Codes that are not in the map become 0
                         // (DISC_TYPE_NODISCOUNT).
-                        newRow["DCType"] = GetDiscTypeForm5xCode((ushort)n5xDiscType);
+                        newRow["DCType"] = GetDiscTypeFrom5xCode((ushort)n5xDiscType);
                     }
                     break;
                 // The start date is built once, when the year column comes up. The month and day
@@ -1288,7 +1288,7 @@ namespace DBConverter
             public const int DISC_TYPE_FREE_ITEM = 6;
             public const int DISC_TYPE_FREE_ADDITION = 7;
             public const int DISC_TYPE_TOTAL_PRICE_BY_TOTAL = 8;
-            public const int DISC_TYPE_PERCENT_TOTAL_PIRCE_BY_TOTAL = 9;
+            public const int DISC_TYPE_PERCENT_TOTAL_PRICE_BY_TOTAL = 9;
             public const int DISC_TYPE_UNIT_PRICE_BY_TOTAL = 10;
             public const int DISC_TYPE_EXTRA_BY_TOTAL = 11;
         }
@@ -1354,9 +1354,9 @@ namespace DBConverter
             new DiscTypeInfo { DiscType = DiscType.DISC_TYPE_TOTAL_PRICE_BY_TOTAL,      PluType = 3, CL5xCode = 7313 },
 
             // 총액할인(퍼센트합산)
-            new DiscTypeInfo { DiscType = DiscType.DISC_TYPE_PERCENT_TOTAL_PIRCE_BY_TOTAL, PluType = 1, CL5xCode = 7317 },
-            new DiscTypeInfo { DiscType = DiscType.DISC_TYPE_PERCENT_TOTAL_PIRCE_BY_TOTAL, PluType = 2, CL5xCode = 7317 },
-            new DiscTypeInfo { DiscType = DiscType.DISC_TYPE_PERCENT_TOTAL_PIRCE_BY_TOTAL, PluType = 3, CL5xCode = 7317 },
+            new DiscTypeInfo { DiscType = DiscType.DISC_TYPE_PERCENT_TOTAL_PRICE_BY_TOTAL, PluType = 1, CL5xCode = 7317 },
+            new DiscTypeInfo { DiscType = DiscType.DISC_TYPE_PERCENT_TOTAL_PRICE_BY_TOTAL, PluType = 2, CL5xCode = 7317 },
+            new DiscTypeInfo { DiscType = DiscType.DISC_TYPE_PERCENT_TOTAL_PRICE_BY_TOTAL, PluType = 3, CL5xCode = 7317 },
 
             // 단가할인(합산)
             new DiscTypeInfo { DiscType = DiscType.DISC_TYPE_UNIT_PRICE_BY_TOTAL,       PluType = 1, CL5xCode = 7314 },
@@ -1375,7 +1375,7 @@ namespace DBConverter
         /// code maps to two different types, the entry order does not change the result. An unknown
         /// code returns 0.
         /// </summary>
-        private int GetDiscTypeForm5xCode(ushort n5xCode)
+        private int GetDiscTypeFrom5xCode(ushort n5xCode)
         {
             int nType = 0;
             foreach (DiscTypeInfo disc in mapDiscTypeInfo)

@@ -48,7 +48,7 @@ namespace DBConverter
             lvTable.Items[index].SubItems[1].Text = count.ToString();
         }
 
-        public void IncreseSuccessCount(int index)
+        public void IncreaseSuccessCount(int index)
         {
             SetSuccessCount(index, int.Parse(lvTable.Items[index].SubItems[2].Text) + 1);
         }
