@@ -75,12 +75,12 @@ namespace DBConverter
         /// <summary>
         /// This maps old table names to new table names and is filled only by AddTableMatch.
         /// </summary>
-        System.Collections.Generic.Dictionary<string, string> m_dicMatchTable = new System.Collections.Generic.Dictionary<string, string>();
+        Dictionary<string, string> m_dicMatchTable = new Dictionary<string, string>();
         /// <summary>
         /// This maps each new table name to its ordered list of old-to-new field pairs, which
         /// ProcConvertData walks in order.
         /// </summary>
-        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<CMatchField>> m_dicMatchField = new Dictionary<string, System.Collections.Generic.List<CMatchField>>();
+        Dictionary<string, List<CMatchField>> m_dicMatchField = new Dictionary<string, List<CMatchField>>();
 
         /// <summary>
         /// A database id of 0 means the connection is not open yet. The Open methods use a positive
@@ -715,7 +715,7 @@ namespace DBConverter
         private int GetDBintValue(object value)
         {
             int nValue = 0;
-            if (System.DBNull.Value.Equals(value) == false)
+            if (DBNull.Value.Equals(value) == false)
             {
                 nValue = Convert.ToInt32(value);
             }
@@ -1069,7 +1069,7 @@ namespace DBConverter
                     {
                         // The tax ratio is stored with two implied decimals. For example, 1050
                         // becomes 10.50.
-                        ret = (decimal)Convert.ToInt32(oldValue) / (decimal)(Math.Pow(10, 2));
+                        ret = Convert.ToInt32(oldValue) / (decimal)Math.Pow(10, 2);
                     }
                     break;
                 default:
