@@ -869,7 +869,7 @@ namespace DBConverter
 
             // The select returns the column layout that ProcConvertData fills. The new column
             // names must match the field map.
-            m_NewDBManager.SelectCmd(m_nNewDBID, KeyDefine.DB_MASTER_DEPARTMENT, 1, null, ref m_tableNew);
+            m_NewDBManager.SelectCmd(m_nNewDBID, KeyDefine.DB_MASTER_DEPARTMENT, KeyDefine.QUERY_SELECT_ALL_LIST, null, ref m_tableNew);
 
             ProcConvertData("TbDepartment");
             m_curWorkTableIndex++;

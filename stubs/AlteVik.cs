@@ -22,7 +22,7 @@ namespace AlteVik
         public const int DB_SHOP_USER = 9;
         public const int DB_REPORT = 10;
 
-        // The ids 1, 8 and 11 to 18 are named by number in CDBConverter.
+        // The ids 8 and 11 to 18 are named by number in CDBConverter.
         public const int QUERY_SELECT_ALL_LIST = 1;
         public const int QUERY_DELETE_ALL = 2;
         public const int QUERY_DELETE_CODE = 3;

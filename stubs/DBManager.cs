@@ -50,7 +50,7 @@ namespace DBManager
             { Key(KeyDefine.DB_MASTER_PLU, KeyDefine.QUERY_DELETE_ALL), "delete from TbPlu" },
             { Key(KeyDefine.DB_MASTER_DISCOUNT, KeyDefine.QUERY_SELECT_ALL_LIST_PLU_DISCOUNT), "select * from TbDiscount" },
             { Key(KeyDefine.DB_MASTER_DISCOUNT, 11), "delete from TbDiscount" },
-            { Key(KeyDefine.DB_MASTER_DEPARTMENT, 1), "select * from TbDepartment" },
+            { Key(KeyDefine.DB_MASTER_DEPARTMENT, KeyDefine.QUERY_SELECT_ALL_LIST), "select * from TbDepartment" },
             { Key(KeyDefine.DB_MASTER_DEPARTMENT, KeyDefine.QUERY_DELETE_CODE), "delete from TbDepartment where Code = @0" },
             // 8 clears every department but the default one, which QUERY_DELETE_CODE clears.
             { Key(KeyDefine.DB_MASTER_DEPARTMENT, 8), "delete from TbDepartment where Code <> " + KeyDefine.NUM_KEY_DEPT_MIN },
