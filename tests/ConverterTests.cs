@@ -96,7 +96,7 @@ public class ConverterTests
     }
 
     [Fact]
-    public void Job1_OpensDialogWithOneRowPerTableInOrder()
+    public void OpensDialogWithOneRowPerTableInOrder()
     {
         string main = MakeDB("main.db", "create table PLU_DATA (ID001 integer, ID002 integer); insert into PLU_DATA values (1, 10);");
         string report = MakeDB("report.db", "create table REPORT_TAX (REPORT_TAX_SCALE integer); insert into REPORT_TAX values (1), (2);");
@@ -113,7 +113,7 @@ public class ConverterTests
     }
 
     [Fact]
-    public void Job2_ConvertsMasterTables()
+    public void ConvertsMasterTables()
     {
         string main = MakeDB("main.db",
             "create table PLU_DATA (ID001 integer, ID002 integer, ID006 integer, ID010 text, ID013 integer);" +
@@ -144,7 +144,7 @@ public class ConverterTests
     }
 
     [Fact]
-    public void Job3_ConvertsReportTables()
+    public void ConvertsReportTables()
     {
         string report = MakeDB("report.db",
             "create table REPORT_SCALE (REPORT_SCALE_SCALE_ID integer, REPORT_SCALE_AMOUNT integer); insert into REPORT_SCALE values (1, 500), (2, 700);" +
@@ -169,7 +169,7 @@ public class ConverterTests
     }
 
     [Fact]
-    public void Job4_ShowsDroppedRowsAndFailedWritesAndGoesOn()
+    public void ShowsDroppedRowsAndFailedWritesAndGoesOn()
     {
         string main = MakeDB("main.db",
             "create table TABLE1_DEPT (DEPT_CODE text); insert into TABLE1_DEPT values ('2'), ('A2');" +
@@ -186,7 +186,7 @@ public class ConverterTests
     }
 
     [Fact]
-    public void Job5_RefusesEmptyFieldsAndFilesThatDoNotOpen()
+    public void RefusesEmptyFieldsAndFilesThatDoNotOpen()
     {
         string main = MakeDB("main.db", "create table PLU_DATA (ID001 integer, ID002 integer); insert into PLU_DATA values (1, 10);");
         string report = MakeDB("report.db", NoTables);
